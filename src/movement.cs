@@ -104,7 +104,7 @@ public class movement : MonoBehaviour {
 		}
 		
 		//add decelleration
-		if( Input.GetAxis("Vertical") < -1 ){
+		if( Input.GetAxis("Vertical") <= -1 ){
 			if( (RLWheelCol.rpm * 60f) / 1000f < -decelerateSpeed ){
 				RLWheelCol.motorTorque  = 0;
 				RRWheelCol.motorTorque = 0;
@@ -179,7 +179,7 @@ public class movement : MonoBehaviour {
 			GameObject skidMArks = new GameObject("skidMArks");
 			skidMArks.transform.position = wheelHit.point;
 			skidMArks.transform.localScale = new Vector3(1f,.1f,1f);
-			skidMArks.transform.localRotation = new Quaternion(0f,30f,0f,0f);
+			skidMArks.transform.localRotation = Quaternion.Euler(0f,30f,0f);
 			skidMArks.AddComponent("MeshFilter");
 			skidMArks.AddComponent("MeshRenderer");
 			
@@ -199,7 +199,7 @@ public class movement : MonoBehaviour {
 			GameObject skidMArks = new GameObject("skidMArks");
 			skidMArks.transform.position = wheelHit.point;
 			skidMArks.transform.localScale = new Vector3(1f,.1f,1f);
-			skidMArks.transform.localRotation = new Quaternion(0f,30f,0f,0f);
+			skidMArks.transform.localRotation = Quaternion.Euler(0f,30f,0f);
 			skidMArks.AddComponent("MeshFilter");
 			skidMArks.AddComponent("MeshRenderer");
 			

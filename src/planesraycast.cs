@@ -20,12 +20,11 @@ public class planesraycast : MonoBehaviour {
 				if(carMovement.speed<0) {
 					carMovement.speed = carMovement.speed + 3.0f;
 				}
-				else if(carMovement.speed < 320 && carMovement.speed > 0) {
-					carMovement.speed = carMovement.speed + 1.2f;
+				else if(carMovement.speed > 0) {
+					carMovement.speed = Mathf.Min(carMovement.speed + 1.2f, 320f);
 				}
 				else {
-					// Speed at 0 or at least 320 resets to 20, e.g. 319.5 becomes 320.7, then 20
-					// next frame.
+					// Speed at 0 starts at 20.
 					carMovement.speed = 20f;
 				}
 			}
@@ -41,7 +40,7 @@ public class planesraycast : MonoBehaviour {
 					carMovement.FRWheelCol.motorTorque = 0;
 				}
 				else if(carMovement.speed < -5) {
-					carMovement.speed = carMovement.speed - 0.2f;
+					carMovement.speed = carMovement.speed + 0.2f;
 				}
 
 				carMovement.CarSuspension();

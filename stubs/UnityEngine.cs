@@ -134,6 +134,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
+		public static float Min(float a, float b) => Math.Min(a, b);
 		public static float Round(float f) => (float)Math.Round(f);
 
 		public static float LerpAngle(float a, float b, float t)

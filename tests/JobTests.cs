@@ -162,9 +162,9 @@ public class JobTests
 	[InlineData("acc", -10f, -7f)]
 	[InlineData("acc", 100f, 101.2f)]
 	[InlineData("acc", 0f, 20f)]
-	[InlineData("acc", 320f, 20f)]
+	[InlineData("acc", 320f, 320f)]
 	[InlineData("brake", 100f, 20f)]
-	[InlineData("brake", -10f, -10.2f)]
+	[InlineData("brake", -10f, -9.8f)]
 	[InlineData("road", 100f, 20f)]
 	[InlineData(null, 100f, 100f)]
 	public void J10_TouchPedals(string tag, float before, float after)
