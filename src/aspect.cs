@@ -18,23 +18,23 @@ public class aspect : MonoBehaviour {
 		float texAspect = (float)texWidth / texHeight;
 		
 		//calculating target fit rectangle width and height
-		int targetHeigth;
+		int targetHeight;
 		int targetWidth;
 		
 		// A screen wider than the texture fits to height, otherwise to width. E.g. a 1280x720
 		// screen with a 4:3 texture gives 960x720.
 		if (texAspect <= scrAspect) {
-			targetHeigth = scrHeight;
+			targetHeight = scrHeight;
 			targetWidth = (int)(scrHeight * texAspect);
 		}
 		else {
 			targetWidth = scrWidth;
-			targetHeigth = (int)(targetWidth / texAspect);
+			targetHeight = (int)(targetWidth / texAspect);
 		}
 		
 		//showing texture with appropriate size
 		float targetX = (float)(scrWidth / 2 - targetWidth / 2);
 		// The fitted rect is lowered 140 px and made 150 px taller.
-		myGUITexture.pixelInset = new Rect(targetX, scrHeight - targetHeigth-140, targetWidth, targetHeigth+150);
+		myGUITexture.pixelInset = new Rect(targetX, scrHeight - targetHeight-140, targetWidth, targetHeight+150);
 	}
 }

@@ -50,8 +50,8 @@ public class cameracontroller : MonoBehaviour {
 		}
 
 
-		float acceleration = car.rigidbody.velocity.magnitude;
-		// Speed, not acceleration, widens the view: fov 60, ratio 0.5 and speed 20 give 70.
-		camera.fieldOfView = defaultfov + acceleration * zoomratio;
+		float carSpeed = car.rigidbody.velocity.magnitude;
+		// Speed widens the view: fov 60, ratio 0.5 and speed 20 give 70.
+		camera.fieldOfView = defaultfov + carSpeed * zoomratio;
 	}
 }

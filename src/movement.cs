@@ -176,18 +176,18 @@ public class movement : MonoBehaviour {
 			WheelHit wheelHit;
 			RLWheelCol.GetGroundHit(out wheelHit);
 			
-			GameObject skidMArks = new GameObject("skidMArks");
-			skidMArks.transform.position = wheelHit.point;
-			skidMArks.transform.localScale = new Vector3(1f,.1f,1f);
-			skidMArks.transform.localRotation = Quaternion.Euler(0f,30f,0f);
-			skidMArks.AddComponent("MeshFilter");
-			skidMArks.AddComponent("MeshRenderer");
+			GameObject skidMark = new GameObject("skidMArks");
+			skidMark.transform.position = wheelHit.point;
+			skidMark.transform.localScale = new Vector3(1f,.1f,1f);
+			skidMark.transform.localRotation = Quaternion.Euler(0f,30f,0f);
+			skidMark.AddComponent("MeshFilter");
+			skidMark.AddComponent("MeshRenderer");
 			
 			
-			skidMArks.GetComponent<MeshFilter>().mesh = skidMesh;
-			skidMArks.renderer.material = skidMat;
+			skidMark.GetComponent<MeshFilter>().mesh = skidMesh;
+			skidMark.renderer.material = skidMat;
 			
-			Destroy(skidMArks, 5);
+			Destroy(skidMark, 5);
 		}
 		
 		if(RRWheelCol.sidewaysFriction.stiffness < skidAt) {
@@ -196,16 +196,16 @@ public class movement : MonoBehaviour {
 			
 			print(wheelHit.point);
 			
-			GameObject skidMArks = new GameObject("skidMArks");
-			skidMArks.transform.position = wheelHit.point;
-			skidMArks.transform.localScale = new Vector3(1f,.1f,1f);
-			skidMArks.transform.localRotation = Quaternion.Euler(0f,30f,0f);
-			skidMArks.AddComponent("MeshFilter");
-			skidMArks.AddComponent("MeshRenderer");
+			GameObject skidMark = new GameObject("skidMArks");
+			skidMark.transform.position = wheelHit.point;
+			skidMark.transform.localScale = new Vector3(1f,.1f,1f);
+			skidMark.transform.localRotation = Quaternion.Euler(0f,30f,0f);
+			skidMark.AddComponent("MeshFilter");
+			skidMark.AddComponent("MeshRenderer");
 			
 			
-			skidMArks.GetComponent<MeshFilter>().mesh = skidMesh;
-			skidMArks.renderer.material = skidMat;
+			skidMark.GetComponent<MeshFilter>().mesh = skidMesh;
+			skidMark.renderer.material = skidMat;
 
 
 
@@ -214,7 +214,7 @@ public class movement : MonoBehaviour {
 			// disables it.
 			Camera.main.GetComponent<AudioSource>().enabled = true;
 			
-			Destroy(skidMArks, 5);
+			Destroy(skidMark, 5);
 		}
 		else {
 			

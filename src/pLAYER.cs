@@ -28,9 +28,9 @@ public class pLAYER : MonoBehaviour {
 				// go to track 2
 				
 				// move track 1 forwards
-				Vector3 kk = (goTrack1.transform.position);
-				kk = new Vector3(kk.x, kk.y, kk.z + 2235);
-				goTrack1.transform.position = kk;
+				Vector3 trackPosition = goTrack1.transform.position;
+				trackPosition = new Vector3(trackPosition.x, trackPosition.y, trackPosition.z + 2235);
+				goTrack1.transform.position = trackPosition;
 				// Coins collected on the last pass are shown again on the moved segment.
 				coins1.active = true;
 			}
@@ -38,9 +38,9 @@ public class pLAYER : MonoBehaviour {
 				// go to track 1
 				
 				// move track 2 forwards
-				Vector3 kk = (goTrack2.transform.position);
-				kk = new Vector3(kk.x, kk.y, kk.z + 2235);
-				goTrack2.transform.position = kk;
+				Vector3 trackPosition = goTrack2.transform.position;
+				trackPosition = new Vector3(trackPosition.x, trackPosition.y, trackPosition.z + 2235);
+				goTrack2.transform.position = trackPosition;
 				coins2.active = true;
 			}
 		}
