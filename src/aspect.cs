@@ -33,7 +33,7 @@ public class aspect : MonoBehaviour {
 		}
 		
 		//showing texture with appropriate size
-		float targetX = (float)(scrWidth / 2 - targetWidth / 2);
+		float targetX = scrWidth / 2 - targetWidth / 2;
 		// The fitted rect is lowered 140 px and made 150 px taller.
 		myGUITexture.pixelInset = new Rect(targetX, scrHeight - targetHeight-140, targetWidth, targetHeight+150);
 	}
