@@ -19,12 +19,12 @@ background.texture = new Texture { width = 800, height = 600 };
 background.gameObject.AddComponent<aspect>();
 background.gameObject.SendMessage("Awake");
 background.gameObject.SendMessage("Start");
-Console.WriteLine("J5 background on 1280x720, 800x600 texture: pixelInset " + background.pixelInset);
+Console.WriteLine("background on 1280x720, 800x600 texture: pixelInset " + background.pixelInset);
 Make<CBIntegration>("chartboost").gameObject.SendMessage("Start");
-Console.WriteLine("J4 interstitials shown: " + string.Join(", ", Chartboost.CBBinding.shown));
+Console.WriteLine("interstitials shown: " + string.Join(", ", Chartboost.CBBinding.shown));
 foreach (string button in new[] { "credit", "help", "moregames", "play" }) {
 	Make<Menu>(button).gameObject.SendMessage("OnClick");
-	Console.WriteLine($"J1 click {button}: level \"{Application.loadedLevelName}\"");
+	Console.WriteLine($"click {button}: level \"{Application.loadedLevelName}\"");
 }
 
 // Scene "carsnow 3"
@@ -90,18 +90,18 @@ GameObject aiTrigger = Make<aiover>("aitrigger", 0f, 0f, 100f).gameObject;
 foreach (string message in new[] { "Awake", "Start" })
 	foreach (GameObject g in GameObject.Scene().ToList())
 		g.SendMessage(message);
-Console.WriteLine("J16 Waypoints.start: " + Waypoints.start.name);
+Console.WriteLine("Waypoints.start: " + Waypoints.start.name);
 
 string[] frames = {
-	"J6/J8 throttle and steer at rest, 500 rpm",
-	"J6 past top speed, 4000 rpm",
-	"J7 Android, tilt 0.5 at rest",
-	"J6/J9 brake held (Jump)",
-	"J6 brake released, moving at 20",
-	"J10 pointer on acc",
-	"J10/J12 pointer on brake at speed 100, car turned to yaw 90",
-	"J12/J17 reversing at yaw 180, pointer on the building",
-	"J10 pointer on nothing" };
+	"throttle and steer at rest, 500 rpm",
+	"past top speed, 4000 rpm",
+	"Android, tilt 0.5 at rest",
+	"brake held (Jump)",
+	"brake released, moving at 20",
+	"pointer on acc",
+	"pointer on brake at speed 100, car turned to yaw 90",
+	"reversing at yaw 180, pointer on the building",
+	"pointer on nothing" };
 for (int frame = 0; frame < frames.Length; frame++) {
 	Input.axes["Vertical"] = Input.axes["Horizontal"] = 1f;
 	Application.platform = frame == 2 ? RuntimePlatform.Android : RuntimePlatform.WindowsEditor;
@@ -129,12 +129,12 @@ for (int frame = 0; frame < frames.Length; frame++) {
 foreach (float before in new[] { 100f, -100f, 30f }) {
 	move.speed = before;
 	reverse.gameObject.SendMessage("OnClick");
-	Console.WriteLine($"J11 reverse click: speed {before} becomes {move.speed:0.##}");
+	Console.WriteLine($"reverse click: speed {before} becomes {move.speed:0.##}");
 }
 car.SendMessage("OnTriggerEnter", floorWall);
-Console.WriteLine($"J13 floor2's wall crossed: floor1 at {floor1.transform.position}");
+Console.WriteLine($"floor2's wall crossed: floor1 at {floor1.transform.position}");
 car.SendMessage("OnTriggerEnter", trackWall);
-Console.WriteLine($"J14 track2's wall crossed: track1 at {player.goTrack1.transform.position}, coins1 active {player.coins1.active}");
+Console.WriteLine($"track2's wall crossed: track1 at {player.goTrack1.transform.position}, coins1 active {player.coins1.active}");
 foreach (Waypoints w in waypoints)
 	w.gameObject.SendMessage("OnDrawGizmos");
 Time.time += 5f;
@@ -144,13 +144,13 @@ GameObject blackcarr = new GameObject("blackcarr");
 Collider aiBody = Make<Collider>("body", 0f, 0f, 100f);
 aiBody.transform.parent = blackcarr.transform;
 aiTrigger.SendMessage("OnTriggerEnter", aiBody);
-Console.WriteLine($"J15 blackcarr hits the trigger: level \"{Application.loadedLevelName}\"");
+Console.WriteLine($"blackcarr hits the trigger: level \"{Application.loadedLevelName}\"");
 
 // Scene "gameover", then back to "menu"
 GameObject.Scene().Clear();
 Make<retryclick>("retry").gameObject.SendMessage("OnClick");
-Console.WriteLine($"J3 retry: level \"{Application.loadedLevelName}\"");
+Console.WriteLine($"retry: level \"{Application.loadedLevelName}\"");
 Make<backclick>("back").gameObject.SendMessage("OnClick");
-Console.WriteLine($"J2 back: level \"{Application.loadedLevelName}\"");
+Console.WriteLine($"back: level \"{Application.loadedLevelName}\"");
 Make<Menu>("exit").gameObject.SendMessage("OnClick");
-Console.WriteLine($"J1 click exit: playing {Application.isPlaying}");
+Console.WriteLine($"click exit: playing {Application.isPlaying}");

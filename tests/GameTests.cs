@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 // One class, so the tests run one at a time over the engine stand-in's static state.
-public class JobTests
+public class GameTests
 {
-	public JobTests()
+	public GameTests()
 	{
 		GameObject.Scene().Clear();
 		Input.axes.Clear();
@@ -47,14 +47,14 @@ public class JobTests
 	[InlineData("moregames", "credit")]
 	[InlineData("exit", null)]
 	[InlineData("quit", null)]
-	public void J1_MenuButtonNamePicksTheLevel(string name, string level)
+	public void MenuButtonNamePicksTheLevel(string name, string level)
 	{
 		Make<Menu>(name).gameObject.SendMessage("OnClick");
 		Assert.Equal((level, name != "exit"), (Application.loadedLevelName, Application.isPlaying));
 	}
 
 	[Fact]
-	public void J2_J3_BackAndRetry()
+	public void BackAndRetry()
 	{
 		Make<backclick>("back").gameObject.SendMessage("OnClick");
 		Assert.Equal("menu", Application.loadedLevelName);
@@ -63,7 +63,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_AdShownAfterInit()
+	public void AdShownAfterInit()
 	{
 		Make<CBIntegration>("cb").gameObject.SendMessage("Start");
 		Assert.Equal(("YOUR_APP_ID", "YOUR_APP_SIGNATURE"), (Chartboost.CBBinding.appId, Chartboost.CBBinding.appSignature));
@@ -73,7 +73,7 @@ public class JobTests
 	[Theory]
 	[InlineData(1280, 720, 160, -140, 960, 870)]
 	[InlineData(600, 800, 0, 210, 600, 600)]
-	public void J5_BackgroundFitsToHeightOrWidth(int w, int h, float x, float y, float width, float height)
+	public void BackgroundFitsToHeightOrWidth(int w, int h, float x, float y, float width, float height)
 	{
 		(Screen.width, Screen.height) = (w, h);
 		GUITexture t = Make<GUITexture>("bg");
@@ -87,7 +87,7 @@ public class JobTests
 	[Theory]
 	[InlineData(1000f, 160f)]
 	[InlineData(4000f, 0f)]
-	public void J6_KeyboardSteersAndDrivesUnderTopSpeed(float rpm, float torque)
+	public void KeyboardSteersAndDrivesUnderTopSpeed(float rpm, float torque)
 	{
 		movement m = Car();
 		Input.axes["Vertical"] = Input.axes["Horizontal"] = 1f;
@@ -102,7 +102,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_BrakeHeldThenReleased()
+	public void BrakeHeldThenReleased()
 	{
 		movement m = Car();
 		(m.RLWheelCol.forwardFriction, m.RLWheelCol.sidewaysFriction) = (new WheelFrictionCurve { stiffness = 0.7f }, new WheelFrictionCurve { stiffness = 0.8f });
@@ -119,7 +119,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_TiltOverridesOnAndroid()
+	public void TiltOverridesOnAndroid()
 	{
 		movement m = Car();
 		Application.platform = RuntimePlatform.Android;
@@ -130,7 +130,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_SpeedReadout()
+	public void SpeedReadout()
 	{
 		movement m = Car();
 		m.RLWheelCol.rpm = 500f;
@@ -139,7 +139,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_SkidMarksWhileBelowSkidAtAndGoneAfter5s()
+	public void SkidMarksWhileBelowSkidAtAndGoneAfter5s()
 	{
 		movement m = Car();
 		m.RRWheelCol.transform.position = new Vector3(1f, 0f, -1.5f);
@@ -167,7 +167,7 @@ public class JobTests
 	[InlineData("brake", -10f, -9.8f)]
 	[InlineData("road", 100f, 20f)]
 	[InlineData(null, 100f, 100f)]
-	public void J10_TouchPedals(string tag, float before, float after)
+	public void TouchPedals(string tag, float before, float after)
 	{
 		movement m = Car();
 		m.speed = before;
@@ -186,7 +186,7 @@ public class JobTests
 	[InlineData(-100f, 60f)]
 	[InlineData(30f, 30f)]
 	[InlineData(200f, 200f)]
-	public void J11_Reverse(float before, float after)
+	public void Reverse(float before, float after)
 	{
 		ReverseButton b = Make<ReverseButton>("reverse");
 		b.carMovement = Car();
@@ -198,7 +198,7 @@ public class JobTests
 	[Theory]
 	[InlineData(90f, 20f, -10f, 0f)]
 	[InlineData(90f, -5f, 0f, -10f)]
-	public void J12_ChaseCameraKeepsYawWhileReversing(float yaw, float forwardSpeed, float x, float z)
+	public void ChaseCameraKeepsYawWhileReversing(float yaw, float forwardSpeed, float x, float z)
 	{
 		Transform car = Make<Rigidbody>("car").transform;
 		cameracontroller c = Make<cameracontroller>("cam");
@@ -218,7 +218,7 @@ public class JobTests
 	[InlineData("wall", "floor2", 40f, 0f)]
 	[InlineData("wall", "floor1", 0f, 40f)]
 	[InlineData("coin", "floor2", 0f, 0f)]
-	public void J13_EndlessFloor(string tag, string parent, float z1, float z2)
+	public void EndlessFloor(string tag, string parent, float z1, float z2)
 	{
 		infiniteroad road = Make<infiniteroad>("car");
 		(road.floor1, road.floor2) = (new GameObject("floor1"), new GameObject("floor2"));
@@ -230,7 +230,7 @@ public class JobTests
 	[InlineData("wall", "track2", 2235f, 0f)]
 	[InlineData("wall", "track1", 0f, 2235f)]
 	[InlineData("coin", "track2", 0f, 0f)]
-	public void J14_EndlessTrackAndCoins(string tag, string parent, float z1, float z2)
+	public void EndlessTrackAndCoins(string tag, string parent, float z1, float z2)
 	{
 		pLAYER p = Make<pLAYER>("car");
 		(p.goTrack1, p.goTrack2) = (new GameObject("track1"), new GameObject("track2"));
@@ -243,14 +243,14 @@ public class JobTests
 	[Theory]
 	[InlineData("blackcarr", "gameover")]
 	[InlineData("redcar", null)]
-	public void J15_AiCrashEndsTheGame(string parent, string level)
+	public void AiCrashEndsTheGame(string parent, string level)
 	{
 		Make<aiover>("trigger").gameObject.SendMessage("OnTriggerEnter", Make<Collider>("body", parent: new GameObject(parent)));
 		Assert.Equal(level, Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void J16_WaypointChain()
+	public void WaypointChain()
 	{
 		StringWriter console = new StringWriter();
 		Console.SetOut(console);
